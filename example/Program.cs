@@ -13,7 +13,7 @@ for (string line; (line = Console.ReadLine ()) != null;) {
 	try {
 		GameScene.Run (line.Split (' ', StringSplitOptions.RemoveEmptyEntries));
 	} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
-		Console.WriteLine ("commands: click ROW COL, wait SECONDS, show");
+		Console.WriteLine ("commands: click ROW COL, wait SECONDS, show, hint, pause, next, replay");
 	}
 	Console.WriteLine (GameScene.Status ());
 }
@@ -23,6 +23,7 @@ public static class GameScene
 	public const float frame = 1 / 60f;
 	public static ManagerItem manager;
 	public static ControlClick control;
+	public static ButtonScript buttons;
 	public static Text[] labels;
 	public static Image bar;
 
@@ -68,6 +69,7 @@ public static class GameScene
 		control.UIVictory = Panel ("UIVictory");
 		control.UITimeOut = Panel ("UITimeOut");
 
+		buttons = new GameObject ("Buttons").AddComponent<ButtonScript> ();
 		bar = new GameObject ("TimeBar").AddComponent<Image> ();
 		bar.gameObject.AddComponent<ProgressBar> ();
 		labels = new Text[4];
@@ -103,6 +105,18 @@ public static class GameScene
 		case "show":
 			Matrix.showMT ();
 			break;
+		case "hint":
+			Press (true, buttons.onClickHint);
+			break;
+		case "pause":
+			Press (true, buttons.onClickPause);
+			break;
+		case "next":
+			Press (Shown (control.UIVictory), buttons.onClickReload);
+			break;
+		case "replay":
+			Press (Shown (control.UITimeOut), buttons.onClickReload);
+			break;
 		default:
 			throw new FormatException ();
 		}
@@ -115,6 +129,18 @@ public static class GameScene
 	{
 		Input.mousePosition = Camera.main.WorldToScreenPoint (new Vector3 (Config.xStart + col * Config.itemWidth, Config.yStart - row * Config.itemHeight, 0));
 		Input.PressButton ("Fire1");
+		Engine.Frame (frame);
+	}
+
+	/// <summary>
+	/// A button on the screen is pressed before one frame; one on a hidden panel can't be.
+	/// </summary>
+	static void Press (bool shown, Action button)
+	{
+		if (shown)
+			button ();
+		else
+			Console.WriteLine ("that button is not on the screen");
 		Engine.Frame (frame);
 	}
 
@@ -140,6 +166,12 @@ public static class GameScene
 			if (!from.Equals (Vector3.zero) || !to.Equals (Vector3.zero))
 				status += string.Format (CultureInfo.InvariantCulture, " | line ({0},{1})-({2},{3})", from.x, from.y, to.x, to.y);
 		}
+		Vector3 mark1 = control.border1.transform.position, mark2 = control.border2.transform.position;
+		if (mark1.y != -10 || mark2.y != -10)
+			status += string.Format (" | marked ({0},{1}) ({2},{3})", Row (mark1), Column (mark1), Row (mark2), Column (mark2));
 		return status;
 	}
+
+	static float Row (Vector3 position) => (Config.yStart - position.y) / Config.itemHeight;
+	static float Column (Vector3 position) => (position.x - Config.xStart) / Config.itemWidth;
 }
