@@ -106,17 +106,22 @@ public class GameTests
 	}
 
 	[Fact]
-	public void TimeOut ()
+	public void TimeOutThenReplay ()
 	{
-		Open (0);
+		Open (2);
 		GameScene.Wait (179.9f);
 		Assert.False (GameScene.Shown (GameScene.control.UITimeOut));
 		GameScene.Wait (0.2f);
 		Assert.True (GameScene.Shown (GameScene.control.UITimeOut));
+		GameScene.Run (new[] { "replay" });
+		Assert.False (GameScene.Shown (GameScene.control.UITimeOut));
+		Assert.Equal ("Stage 2", GameScene.labels [1].text);
+		Assert.Equal (84, GameScene.manager.list_item.Count);
+		Assert.True (ControlClick.currentTime > 179.9f);
 	}
 
 	[Fact]
-	public void WonLevel ()
+	public void WonLevelThenNext ()
 	{
 		Open (0);
 		while (GameScene.manager.list_item.Count > 0) {
@@ -130,6 +135,49 @@ public class GameTests
 		Assert.Equal (1, PlayerPrefs.GetInt ("Level"));
 		Assert.Equal (ControlClick.score, PlayerPrefs.GetFloat ("Score"));
 		Assert.True (GameScene.Shown (GameScene.control.UIVictory));
+		GameScene.Run (new[] { "next" });
+		Assert.Equal ("Stage 1", GameScene.labels [1].text);
+		Assert.Equal (84, GameScene.manager.list_item.Count);
+		Assert.Equal (ControlClick.score.ToString (), GameScene.labels [2].text);
+		Assert.False (GameScene.Shown (GameScene.control.UIVictory));
+	}
+
+	static (int, int) Marked (GameObject border) => ((int)((Config.yStart - border.transform.position.y) / Config.itemHeight), (int)((border.transform.position.x - Config.xStart) / Config.itemWidth));
+
+	[Fact]
+	public void HintMarksJoinablePair ()
+	{
+		Open (0);
+		ControlClick.numHint = 0;
+		GameScene.Run (new[] { "hint" });
+		Assert.False (ControlClick.isHint);
+		Assert.Equal (-10, GameScene.control.border1.transform.position.y);
+		ControlClick.numHint = 1;
+		GameScene.Run (new[] { "hint" });
+		Assert.Equal ("0", GameScene.labels [3].text);
+		(int i1, int j1) = Marked (GameScene.control.border1);
+		(int i2, int j2) = Marked (GameScene.control.border2);
+		Assert.Equal (Matrix.Grid [i1, j1], Matrix.Grid [i2, j2]);
+		Assert.True (ControlClick.checkCondition (i1, j1, i2, j2, new List<Vector2> ()));
+		Click ((i1, j1, i2, j2));
+		Assert.Equal (-10, GameScene.control.border1.transform.position.y);
+		Assert.False (ControlClick.isHint);
+	}
+
+	[Fact]
+	public void PauseStopsClockAndClicks ()
+	{
+		Open (0);
+		GameScene.Run (new[] { "pause" });
+		float time = ControlClick.currentTime;
+		GameScene.Click (0, 0);
+		GameScene.Wait (1);
+		Assert.Equal (time, ControlClick.currentTime);
+		Assert.Null (GameScene.control._item1);
+		GameScene.Run (new[] { "pause" });
+		GameScene.Click (0, 0);
+		Assert.True (ControlClick.currentTime < time);
+		Assert.NotNull (GameScene.control._item1);
 	}
 
 	[Fact]
