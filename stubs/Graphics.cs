@@ -35,7 +35,15 @@ namespace UnityEngine.UI
 {
 	public class Image : Component
 	{
-		public float fillAmount = 1f;
+		float fill = 1f;
+
+		/// <summary>
+		/// Kept within 0 to 1, as Unity keeps it.
+		/// </summary>
+		public float fillAmount {
+			get => fill;
+			set => fill = System.Math.Clamp (value, 0f, 1f);
+		}
 	}
 
 	public class Text : Component
