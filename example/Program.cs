@@ -162,13 +162,14 @@ public static class GameScene
 		string status = string.Format (CultureInfo.InvariantCulture, "time {0} | {1} | score {2} | hint {3} | bar {4:0.00} | victory {5} | time-out {6}",
 			labels [0].text, labels [1].text, labels [2].text, labels [3].text, bar.fillAmount, Shown (control.UIVictory) ? "shown" : "hidden", Shown (control.UITimeOut) ? "shown" : "hidden");
 		foreach (GameObject line in new[] { control.lineRd1, control.lineRd2, control.lineRd3 }) {
-			Vector3 from = line.GetComponent<LineRenderer> ().GetPosition (0), to = line.GetComponent<LineRenderer> ().GetPosition (1);
+			LineRenderer renderer = line.GetComponent<LineRenderer> ();
+			Vector3 from = renderer.GetPosition (0), to = renderer.GetPosition (1);
 			if (!from.Equals (Vector3.zero) || !to.Equals (Vector3.zero))
 				status += string.Format (CultureInfo.InvariantCulture, " | line ({0},{1})-({2},{3})", from.x, from.y, to.x, to.y);
 		}
 		Vector3 mark1 = control.border1.transform.position, mark2 = control.border2.transform.position;
 		if (mark1.y != -10 || mark2.y != -10)
-			status += string.Format (" | marked ({0},{1}) ({2},{3})", Row (mark1), Column (mark1), Row (mark2), Column (mark2));
+			status += string.Format (CultureInfo.InvariantCulture, " | marked ({0},{1}) ({2},{3})", Row (mark1), Column (mark1), Row (mark2), Column (mark2));
 		return status;
 	}
 

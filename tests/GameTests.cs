@@ -125,9 +125,11 @@ public class GameTests
 	{
 		Open (0);
 		while (GameScene.manager.list_item.Count > 0) {
-			if (ControlClick.search (new List<Vector2> ()).Count == 0)
+			(int, int, int, int) pair = Pair ((i1, j1, i2, j2) => true);
+			if (pair.Item1 == -1)
 				GameScene.manager.swapItem ();
-			Click (Pair ((i1, j1, i2, j2) => true));
+			else
+				Click (pair);
 		}
 		Assert.Equal (4200f, ControlClick.score);
 		GameScene.Wait (3);
