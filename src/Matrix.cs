@@ -96,11 +96,11 @@ public class Matrix : MonoBehaviour
             for (int j = 0; j < col; j++)
             {
                 list_point.Add(new Vector2(i, j));
+                Grid[i, j] = -1;
             }
         }
 
-        // Fills only countLevel[level] cells; the rest keep the array default of 0, which is also
-        // image index 0.
+        // Fills only countLevel[level] cells; the rest stay empty (-1).
         int num = countLevel[level] / 2;
         for (int i = 0; i < num; i++)
         {

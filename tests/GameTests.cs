@@ -78,6 +78,9 @@ public class GameTests
 		Assert.All (Enumerable.Range (0, 21), id => Assert.Equal (4, cells.Count (c => c == id)));
 		Assert.Equal (84, GameScene.manager.list_item.Count);
 		Assert.Equal (2, ControlClick.search (new List<Vector2> ()).Count);
+		// The test board of level 0 holds countLevel[0] tiles; every other cell is empty.
+		Matrix.TestRandomMT ();
+		Assert.Equal (8, Matrix.Grid.Cast<int> ().Count (c => c != -1));
 	}
 
 	[Fact]
