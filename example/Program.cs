@@ -173,6 +173,6 @@ public static class GameScene
 		return status;
 	}
 
-	static float Row (Vector3 position) => (Config.yStart - position.y) / Config.itemHeight;
-	static float Column (Vector3 position) => (position.x - Config.xStart) / Config.itemWidth;
+	public static float Row (Vector3 position) => (Config.yStart - position.y) / Config.itemHeight;
+	public static float Column (Vector3 position) => (position.x - Config.xStart) / Config.itemWidth;
 }

@@ -147,7 +147,7 @@ public class GameTests
 		Assert.False (GameScene.Shown (GameScene.control.UIVictory));
 	}
 
-	static (int, int) Marked (GameObject border) => ((int)((Config.yStart - border.transform.position.y) / Config.itemHeight), (int)((border.transform.position.x - Config.xStart) / Config.itemWidth));
+	static (int, int) Marked (GameObject border) => ((int)GameScene.Row (border.transform.position), (int)GameScene.Column (border.transform.position));
 
 	[Fact]
 	public void HintMarksJoinablePair ()
