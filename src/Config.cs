@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The board's place in world units: the centre of cell (row 0, col 0) and the size of a cell. ControlClick.addLine
-/// draws from the same origin.
+/// The board's place in world units: the centre of cell (row 0, col 0) and the size of a cell.
 /// </summary>
 public class Config
 {

@@ -722,29 +722,29 @@ public class ControlClick : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Maps (row, col) to world space as x = -7.5 + col * itemWidth and y = 2.5 - row * itemHeight.
-	/// For example, with a width of 1, column 3 maps to -4.5.
+	/// Maps (row, col) to world space as x = Config.xStart + col * itemWidth and y = Config.yStart - row *
+	/// itemHeight. For example, with xStart -7.5 and a width of 1, column 3 maps to -4.5.
 	/// </summary>
 	public void addLine (List<Vector2> line_point)
 	{
 		timeAddLine = 0;
 		if (line_point.Count == 2) {
 			float x1, x2, y1, y2;
-			y1 = -7.5f + line_point [0].y * Config.itemWidth;		
-			y2 = -7.5f + line_point [1].y * Config.itemWidth;
-			x1 = 2.5f - line_point [0].x * Config.itemHeight;
-			x2 = 2.5f - line_point [1].x * Config.itemHeight;						
+			y1 = Config.xStart + line_point [0].y * Config.itemWidth;		
+			y2 = Config.xStart + line_point [1].y * Config.itemWidth;
+			x1 = Config.yStart - line_point [0].x * Config.itemHeight;
+			x2 = Config.yStart - line_point [1].x * Config.itemHeight;						
 			// z = -1 draws the line in front of the tiles.
 			lrd1.SetPosition (0, new Vector3 (y1, x1, -1));
 			lrd1.SetPosition (1, new Vector3 (y2, x2, -1));
 		} else if (line_point.Count == 3) {
 			float x1, x2, x3, y1, y2, y3;
-			y1 = -7.5f + line_point [0].y * Config.itemWidth;		
-			y2 = -7.5f + line_point [1].y * Config.itemWidth;
-			y3 = -7.5f + line_point [2].y * Config.itemWidth;
-			x1 = 2.5f - line_point [0].x * Config.itemHeight;
-			x2 = 2.5f - line_point [1].x * Config.itemHeight;
-			x3 = 2.5f - line_point [2].x * Config.itemHeight;				
+			y1 = Config.xStart + line_point [0].y * Config.itemWidth;		
+			y2 = Config.xStart + line_point [1].y * Config.itemWidth;
+			y3 = Config.xStart + line_point [2].y * Config.itemWidth;
+			x1 = Config.yStart - line_point [0].x * Config.itemHeight;
+			x2 = Config.yStart - line_point [1].x * Config.itemHeight;
+			x3 = Config.yStart - line_point [2].x * Config.itemHeight;				
 			// For three points, the segments are bend to second tile and first tile to bend.
 			lrd1.SetPosition (0, new Vector3 (y1, x1, -1));
 			lrd1.SetPosition (1, new Vector3 (y3, x3, -1));
@@ -752,14 +752,14 @@ public class ControlClick : MonoBehaviour
 			lrd2.SetPosition (1, new Vector3 (y1, x1, -1));
 		} else if (line_point.Count == 4) {
 			float x1, x2, x3, x4, y1, y2, y3, y4;
-			y1 = -7.5f + line_point [0].y * Config.itemWidth;		
-			y2 = -7.5f + line_point [1].y * Config.itemWidth;
-			y3 = -7.5f + line_point [2].y * Config.itemWidth;
-			y4 = -7.5f + line_point [3].y * Config.itemWidth;
-			x1 = 2.5f - line_point [0].x * Config.itemHeight;
-			x2 = 2.5f - line_point [1].x * Config.itemHeight;
-			x3 = 2.5f - line_point [2].x * Config.itemHeight;
-			x4 = 2.5f - line_point [3].x * Config.itemHeight;						
+			y1 = Config.xStart + line_point [0].y * Config.itemWidth;		
+			y2 = Config.xStart + line_point [1].y * Config.itemWidth;
+			y3 = Config.xStart + line_point [2].y * Config.itemWidth;
+			y4 = Config.xStart + line_point [3].y * Config.itemWidth;
+			x1 = Config.yStart - line_point [0].x * Config.itemHeight;
+			x2 = Config.yStart - line_point [1].x * Config.itemHeight;
+			x3 = Config.yStart - line_point [2].x * Config.itemHeight;
+			x4 = Config.yStart - line_point [3].x * Config.itemHeight;						
 			// For four points, the segments are first tile to first bend, the bend-to-bend
 			// segment, and second bend to second tile.
 			lrd1.SetPosition (0, new Vector3 (y3, x3, -1));
