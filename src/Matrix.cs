@@ -35,9 +35,9 @@ public class Matrix : MonoBehaviour
         {
             RandomMT();
             // A fresh list each pass keeps points from an earlier layout out of the count.
-            List<Vector2> list_sesult = new List<Vector2>();
-            ControlClick.search(list_sesult);
-            if (list_sesult.Count == 2)
+            List<Vector2> list_result = new List<Vector2>();
+            ControlClick.search(list_result);
+            if (list_result.Count == 2)
             {
                 break;
             }
@@ -141,12 +141,7 @@ public class Matrix : MonoBehaviour
         // Each call consumes one free cell, so list_point must still hold a cell; an empty list
         // makes the index -1 and the lookup throws.
         int index = getRandomIndex(0, list_point.Count - 1);
-        Vector2 vector2;
-
-        vector2 = new Vector2();
-
-        vector2.x = list_point[index].x;
-        vector2.y = list_point[index].y;
+        Vector2 vector2 = list_point[index];
 
         Grid[(int)vector2.x, (int)vector2.y] = random_maxItem_tmp;
 
